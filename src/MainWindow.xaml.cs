@@ -66,6 +66,7 @@ namespace LT_Hunter_beta
             this.NumBox[3] = Num4Box;
             this.NumBox[4] = Num5Box;
             this.NumBox[5] = Num6Box;
+            this.NumBox[6] = Num7Box;
         }
 
         private void Button_Click(object sender, RoutedEventArgs e)
@@ -73,7 +74,7 @@ namespace LT_Hunter_beta
             if (sender == this.ClrNumBtn)
             {
                 Msg.Text = "";
-                for (int i = 0; i < 6; i++)
+                for (int i = 0; i < 7; i++)
                     this.NumBox[i].Text = "";
             }
             else if (sender == this.ClrMsgBtn)
