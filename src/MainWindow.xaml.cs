@@ -130,7 +130,8 @@ namespace LT_Hunter_beta
 
         /// <summary>
         /// Returns false when no file is found or no rows were read. A missing file leaves HistNum
-        /// at 0, and every display method then reports the absence of data.
+        /// at 0, and every display method then reports the absence of data. A non-numeric field
+        /// drops every row read, so it returns false too.
         /// </summary>
         private bool Read_HistFile()
         {
@@ -169,30 +170,41 @@ namespace LT_Hunter_beta
             this.Numbers = (bool)this.LT6.IsChecked ? 6 : 7;
             System.IO.StreamReader file = new System.IO.StreamReader(fName);
             this.HistNum = 0;
-            while (this.HistNum < MainWindow.HIST_MAX)
+            try
             {
-                line = file.ReadLine();
-                if (line == null)
-                    break;
-
-                // Extra fields beyond DataMax are split off but never stored.
-                splits = line.Split(sep, 20, StringSplitOptions.None);
-                // A short line, such as a blank trailing line, ends the whole read instead of
-                // being skipped.
-                if (splits.Length < this.DataMax)
-                    break;
-                for (n = 0; n < DataMax && n < splits.Length; n++)
+                while (this.HistNum < MainWindow.HIST_MAX)
                 {
-                    // A field of exactly two spaces is read as 0. Any other non-numeric text makes
-                    // Convert.ToInt16 throw.
-                    if (splits[n] == "  ")
-                        Hist[HistNum, n] = 0;
-                    else
-                        Hist[this.HistNum, n] = System.Convert.ToInt16(splits[n]);
+                    line = file.ReadLine();
+                    if (line == null)
+                        break;
+
+                    // Extra fields beyond DataMax are split off but never stored.
+                    splits = line.Split(sep, 20, StringSplitOptions.None);
+                    // A short line, such as a blank trailing line, ends the whole read instead of
+                    // being skipped.
+                    if (splits.Length < this.DataMax)
+                        break;
+                    for (n = 0; n < DataMax && n < splits.Length; n++)
+                    {
+                        // A field of exactly two spaces is read as 0. Any other non-numeric text makes
+                        // Convert.ToInt16 throw, and the catch below drops the whole read.
+                        if (splits[n] == "  ")
+                            Hist[HistNum, n] = 0;
+                        else
+                            Hist[this.HistNum, n] = System.Convert.ToInt16(splits[n]);
+                    }
+                    this.HistNum++;
                 }
-                this.HistNum++;
             }
-            file.Close();
+            catch (FormatException)
+            {
+                // A non-numeric field leaves no data, as an empty file does.
+                this.HistNum = 0;
+            }
+            finally
+            {
+                file.Close();
+            }
 
             if (this.HistNum == 0)
             {
@@ -582,14 +594,17 @@ namespace LT_Hunter_beta
         }
 
         /// <summary>
-        /// Walks every ascending 6-number combination in 1..MaxNo; for MaxNo 43 that is C(43,6) =
-        /// 6,096,454. Each combination is scored against every draw in the range, so one call is
-        /// very slow.
+        /// Walks every ascending combination of Numbers numbers in 1..MaxNo; for MaxNo 43 that is
+        /// C(43,6) = 6,096,454, and for ロト7 C(37,7) = 10,295,472. Each combination is scored
+        /// against every draw in the range, so one call is very slow.
         /// </summary>
         private void DispMatchNumberMax(int MatchNum)
         {
             int i, j;
-            Int16[] selAry = new Int16[Numbers];
+            // ロト7 has a seventh position, so every bound below moves down by ext.
+            int ext = Numbers - 6;
+            // selAry[6] is walked only for ロト7; CntMatchNum reads just the first Numbers entries.
+            Int16[] selAry = new Int16[7];
             Int16[] hisAry = new Int16[Numbers];
             // At most 1000 tied best combinations are kept; later ties are dropped.
             Int16[,] ansary = new Int16[1000, Numbers];
@@ -598,22 +613,23 @@ namespace LT_Hunter_beta
             string msg = "\r\n";
 
             selAry[0] = 1;
-            while(selAry[0] <= this.MaxNo-4)
+            while(selAry[0] <= this.MaxNo-4-ext)
             {
                 selAry[1] = (Int16)(selAry[0] + 1);
-                while (selAry[1] < this.MaxNo - 3)
+                while (selAry[1] < this.MaxNo - 3 - ext)
                 {
                     selAry[2] = (Int16)(selAry[1] + 1);
-                    while (selAry[2] < this.MaxNo - 2)
+                    while (selAry[2] < this.MaxNo - 2 - ext)
                     {
                         selAry[3] = (Int16)(selAry[2] + 1);
-                        while (selAry[3] < this.MaxNo - 1)
+                        while (selAry[3] < this.MaxNo - 1 - ext)
                         {
                             selAry[4] = (Int16)(selAry[3] + 1);
-                            while (selAry[4] < this.MaxNo-0)
+                            while (selAry[4] < this.MaxNo-0-ext)
                             {
                                 selAry[5] = (Int16)(selAry[4] + 1);
-                                while (selAry[5] <= this.MaxNo)
+                                selAry[6] = (Int16)(selAry[5] + 1);
+                                while (selAry[5] <= this.MaxNo - ext)
                                 {
                                     tmpCnt = 0;
                                     for (i = RangeMin; i < RangeMax; i++)
@@ -647,7 +663,11 @@ namespace LT_Hunter_beta
                                         }
                                         ansMax++;
                                     }
+                                    // ロト7 では 7 番目を先に進める
+                                    if (ext == 1 && ++selAry[6] <= this.MaxNo)
+                                        continue;
                                     selAry[5]++;
+                                    selAry[6] = (Int16)(selAry[5] + 1);
                                 }
                                 selAry[4]++;
                             }
