@@ -74,7 +74,7 @@ namespace LT_Hunter_beta
             if (sender == this.ClrNumBtn)
             {
                 Msg.Text = "";
-                for (int i = 0; i < 7; i++)
+                for (int i = 0; i < this.NumBox.Length; i++)
                     this.NumBox[i].Text = "";
             }
             else if (sender == this.ClrMsgBtn)
@@ -172,7 +172,7 @@ namespace LT_Hunter_beta
             this.HistNum = 0;
             try
             {
-                while (this.HistNum < MainWindow.HIST_MAX)
+                while (this.HistNum < HIST_MAX)
                 {
                     line = file.ReadLine();
                     if (line == null)
@@ -252,7 +252,7 @@ namespace LT_Hunter_beta
             Int16 MaxFreq = -1;
             Int16 No = 0;
 
-            for (int no = 1; no < 50; no++)
+            for (int no = 1; no < NmbCnt.Length; no++)
             {
                 if (NmbCnt[no] > MaxFreq)
                 {
